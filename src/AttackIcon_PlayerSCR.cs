@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections;
+
+public class AttackIcon_PlayerSCR : MonoBehaviour
+{
+    public HeroSCR m_HeroSCR;
+
+    public int m_ID;
+
+    public GameObject[] m_IconObj = new GameObject[3];
+
+    void Awake()
+    {
+        for (int i = 0; i < m_IconObj.Length; i++)
+        {
+            m_IconObj[i].SetActive(false);
+        }
+        m_ID = -1;
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        m_HeroSCR = GameObject.FindWithTag("Hero").GetComponent<HeroSCR>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // This runs every frame while the hero's attack ID is set, so End may start repeatedly.
+        if (m_HeroSCR != null && m_HeroSCR.m_AttackID != -1)
+        {
+            SetIcon(m_HeroSCR.m_AttackID);
+        }
+    }
+
+    /// <summary>
+    /// m_ID is read again after the wait, so a SetIcon call during the wait changes which icon gets
+    /// hidden.
+    /// </summary>
+    IEnumerator End()
+    {
+        m_IconObj[m_ID].SetActive(true);
+
+        yield return new WaitForSeconds(0.8f / m_HeroSCR.m_BattleManagerSCR.m_BattleSpeed);
+
+        m_IconObj[m_ID].SetActive(false);
+        m_ID = -1;
+    }
+
+    /// <summary>
+    /// num indexes m_IconObj, 0..2. TimerSCR also calls this when the countdown runs out.
+    /// </summary>
+    public void SetIcon(int num)
+    {
+        m_ID = num;
+        StartCoroutine("End");
+    }
+}

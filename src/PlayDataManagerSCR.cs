@@ -29,7 +29,7 @@ public class PlayDataManagerSCR : MonoBehaviour {
     public bool m_InitFlag;
 
     // Use this for initialization
-    void Awke()
+    void Awake()
     {
         m_ScoreHigh = 0;
     }

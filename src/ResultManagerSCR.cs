@@ -61,7 +61,7 @@ public class ResultManagerSCR : MonoBehaviour
                 // Play time is in hundredths. 1234 becomes ceil(123.4) = 124 times 0.1, shown as
                 // about 12.4s, while the bonus added is the raw 1234.
                 float wPlayTimeScore = Mathf.CeilToInt(m_Num[4] * 0.1f) * 0.1f;
-                m_String[4] = "+" + m_Num[4].ToString("#,##0") + " (" + wPlayTimeScore.ToString() + "s)";
+                m_String[4] = "+" + m_Num[4].ToString("#,##0") + " (" + wPlayTimeScore.ToString("G7") + "s)";
 
                 // Total = base score + enemy bonus + combo bonus + play time in hundredths.
                 int wTotalScore = m_Num[0] + wEnemyScore + wComboScore + m_Num[4];

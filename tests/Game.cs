@@ -17,6 +17,11 @@ static class Game
         if (level != null) World.Load(level);
     }
 
+    public static void Save(params (string key, int value)[] values)
+    {
+        foreach (var (key, value) in values) PlayerPrefs.SetInt(key, value);
+    }
+
     /// <summary>A new battle, past the countdown, with an enemy waiting.</summary>
     public static void Battle()
     {

@@ -169,8 +169,7 @@ public class JobTests
     public void ResultShowsTheBonusesRaisesTheHighScoreAndRanksIt()
     {
         Game.Start();
-        foreach (var (key, value) in new[] { ("Score", 1000), ("HighScore", 500), ("EnemyNum", 12), ("Combo", 10), ("PlayTime", 1234) })
-            PlayerPrefs.SetInt(key, value);
+        Game.Save(("Score", 1000), ("HighScore", 500), ("EnemyNum", 12), ("Combo", 10), ("PlayTime", 1234));
         World.Load("_Result");
         Host.Wait(0.1);
         var texts = new[] { "Score", "HighScore", "EnemyBonus", "ComboBonus", "TimeBonus" }.Select(Game.Text);

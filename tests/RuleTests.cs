@@ -86,8 +86,7 @@ public class RuleTests
     public void ResultRoundsBonusesUpAndKeepsAHigherSavedHighScore()
     {
         Game.Start();
-        foreach (var (key, value) in new[] { ("Score", 1001), ("HighScore", 5000), ("EnemyNum", 1), ("Combo", 0), ("PlayTime", 0) })
-            PlayerPrefs.SetInt(key, value);
+        Game.Save(("Score", 1001), ("HighScore", 5000), ("EnemyNum", 1), ("Combo", 0), ("PlayTime", 0));
         World.Load("_Result");
         Host.Wait(0.1);
         Assert.Equal(("1,012", "5,000", "+11 (1%)"), (Game.Text("Score"), Game.Text("HighScore"), Game.Text("EnemyBonus")));

@@ -36,13 +36,7 @@ public static class Scenes
 
     static GameObject Btn(string name, Action click, GameObject parent = null) => Btn<Button>(name, click, 0, 0, parent);
 
-    static void Tap(Action click)
-    {
-        var g = Go("Tap");
-        g.transform.position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
-        g.AddComponent<GraphicCast>();
-        g.AddComponent<Button>().onClick.AddListener(click);
-    }
+    static void Tap(Action click) => Btn<Button>("Tap", click, Screen.width / 2, Screen.height / 2).AddComponent<GraphicCast>();
 
     static GameObject[] Many(string name, int count, GameObject parent = null, bool active = true) =>
         Enumerable.Range(0, count).Select(i => Go(name + i, parent, active)).ToArray();

@@ -35,16 +35,17 @@ public class AttackIcon_PlayerSCR : MonoBehaviour
     }
 
     /// <summary>
-    /// m_ID is read again after the wait, so a SetIcon call during the wait changes which icon gets
-    /// hidden.
+    /// The index is kept so the icon that was shown is the one hidden, even if SetIcon changes m_ID
+    /// during the wait.
     /// </summary>
     IEnumerator End()
     {
-        m_IconObj[m_ID].SetActive(true);
+        int id = m_ID;
+        m_IconObj[id].SetActive(true);
 
         yield return new WaitForSeconds(0.8f / m_HeroSCR.m_BattleManagerSCR.m_BattleSpeed);
 
-        m_IconObj[m_ID].SetActive(false);
+        m_IconObj[id].SetActive(false);
         m_ID = -1;
     }
 

@@ -77,9 +77,15 @@ public class JobTests
         Game.Attack(Draw);
         Host.Wait(0.1);
         Game.Enemy.m_AttackID = -1;
-        Host.Wait(0.5);
+        Host.Wait(1);
         Assert.InRange(Game.Enemy.m_AttackID, 0, 2);
         Assert.Equal((-1, 2), (Game.Find<BattleManagerSCR>("BattleManager").m_JudgeID, Game.Hero.m_Life));
+
+        Game.Attack(Win);
+        Host.Wait(0.95);
+        Game.Attack(Win);
+        Host.Wait(2.5);
+        Assert.DoesNotContain(Game.Find<AttackIcon_PlayerSCR>("AttackIcon_Player").m_IconObj, icon => icon.activeSelf);
     }
 
     [Fact]

@@ -5,10 +5,9 @@ public class BattleTests
     [Fact]
     public void BattleJudgeRulesFeverAndPendingPress()
     {
-        Game.Start("_Main");
-        Host.Wait(3.2);
+        Game.Battle();
         var battle = Game.Find<BattleManagerSCR>("BattleManager");
-        var enemy = Game.Find<EnemyManagerSCR>("EnemyManager");
+        var enemy = Game.Enemy;
         int[,] judge = { { 2, 0, 1 }, { 1, 2, 0 }, { 0, 1, 2 } };   // [hero, enemy]: 0 win, 1 loss, 2 draw
         for (int hero = 0; hero < 3; hero++)
             for (int rival = 0; rival < 3; rival++)

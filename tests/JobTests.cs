@@ -195,9 +195,7 @@ public class JobTests
     public void MainMenuCountsUpTheSavedFiguresAndJumpsWithTheFade()
     {
         Game.Start();
-        PlayerPrefs.SetInt("HighScore", 1234);
-        PlayerPrefs.SetInt("MaxCombo", 5);
-        PlayerPrefs.SetInt("Coin", 300);
+        Game.Save(("HighScore", 1234), ("MaxCombo", 5), ("Coin", 300));
         World.Load("_MainMenu");
         Host.Wait(1 / 60.0);
         Assert.Equal(("124", "01", "30"), (Game.Text("HighScore"), Game.Text("MaxCombo"), Game.Text("Coin")));

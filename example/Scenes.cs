@@ -92,7 +92,6 @@ public static class Scenes
             var appC = Add<AppCManagerSCR>("AppCManager");
             var se = Add<ButtonSoundManagerSCR>("ButtonSoundManager");
             var nodes = Add<CharacterNodeManagerSCR>("CharacterNodeManager");
-            nodes.m_AllNodeState = "3000";
             nodes.m_Animator = Enumerable.Range(0, 4).Select(i => Btn("Node" + i, () => nodes.CharacterChange(i)).Anim()).ToArray();
             nodes.m_CharacterWindowObj = Many("Window", 4, active: false);
             foreach (var w in nodes.m_CharacterWindowObj) w.Anim();
@@ -197,7 +196,6 @@ public static class Scenes
         World.Scenes["_CharacterAdd"] = () =>
         {
             var draw = Add<CharacterAddManagerSCR>("CharacterAddManager");
-            draw.m_CharacterData = "3000";
             draw.m_CharacterObj = Many("Character", 4, active: false);
             draw.m_NewCharacterObj = Go("NewCharacter", active: false);
             draw.m_ThankYouObj = Go("ThankYou", active: false);

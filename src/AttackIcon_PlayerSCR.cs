@@ -27,8 +27,8 @@ public class AttackIcon_PlayerSCR : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // This runs every frame while the hero's attack ID is set, so End may start repeatedly.
-        if (m_HeroSCR != null && m_HeroSCR.m_AttackID != -1)
+        // End starts once per attack: not again while the icon of the same attack is shown.
+        if (m_HeroSCR != null && m_HeroSCR.m_AttackID != -1 && m_HeroSCR.m_AttackID != m_ID)
         {
             SetIcon(m_HeroSCR.m_AttackID);
         }

@@ -22,6 +22,10 @@ public class CharacterAddManagerSCR : MonoBehaviour
 		{
 			m_CharacterData = PlayerPrefs.GetString("Character");
 		}
+		else
+		{
+			m_CharacterData = "3".PadRight(m_CharacterObj.Length, '0');
+		}
 
 		if(PlayerPrefs.HasKey("Coin"))
 		{

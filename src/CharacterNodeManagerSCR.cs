@@ -28,6 +28,7 @@ public class CharacterNodeManagerSCR : MonoBehaviour {
 		}
 		else
 		{
+			m_AllNodeState = "3".PadRight(m_Animator.Length, '0');
 			m_MyCharacter = 0;
 		}
 
@@ -44,7 +45,6 @@ public class CharacterNodeManagerSCR : MonoBehaviour {
 	{
 		for(int i = 0; i < m_Animator.Length; i++)
 		{
-			// Fails when no "Character" key was saved, since m_AllNodeState is then unset.
 			int state = int.Parse(m_AllNodeState.Substring(i, 1));
 			m_Animator[i].SetInteger("State", state);
 			if(state == 3)

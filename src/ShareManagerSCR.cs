@@ -77,6 +77,7 @@ public class ShareManagerSCR : MonoBehaviour {
         // to png data
         // pngデータに変換
         byte[] pngData = tex.EncodeToPNG();
+        Destroy(tex);
 
         // screenShot.png -> PersistentDataPath
         // Play書き出し

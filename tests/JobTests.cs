@@ -85,7 +85,11 @@ public class JobTests
         Host.Wait(0.95);
         Game.Attack(Win);
         Host.Wait(2.5);
-        Assert.DoesNotContain(Game.Find<AttackIcon_PlayerSCR>("AttackIcon_Player").m_IconObj, icon => icon.activeSelf);
+        var icons = Game.Find<AttackIcon_PlayerSCR>("AttackIcon_Player").m_IconObj;
+        Assert.DoesNotContain(icons, icon => icon.activeSelf);
+        Game.Hero.SetAttackID(1);
+        Host.Wait(1.5);
+        Assert.True(icons[1].activeSelf);
     }
 
     [Fact]

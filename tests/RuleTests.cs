@@ -126,7 +126,7 @@ public class RuleTests
         PlayerPrefs.DeleteAll();
         World.Load("_MainMenu");
         Host.Wait(1 / 60.0);
-        Assert.Equal(0, Game.Find<CharacterNodeManagerSCR>("CharacterNodeManager").m_MyCharacter);
+        Assert.Equal((0, 3), (Game.Find<CharacterNodeManagerSCR>("CharacterNodeManager").m_MyCharacter, Game.Animator("Node0").GetInteger("State")));
         Assert.True(Game.Shown("Window0") && !Game.Shown("Window1"));
         World.Load("_Main");
         Assert.Equal("Hero0(Clone)", Game.Hero.name);

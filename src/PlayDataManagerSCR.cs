@@ -38,7 +38,7 @@ public class PlayDataManagerSCR : MonoBehaviour {
     void Start()
     {
         // Coins carry over between runs. This run's pickups are added to this stored total in
-        // SetPlayDate.
+        // SetPlayData.
         m_CoinNum = PlayerPrefs.GetInt("Coin");
         if (!m_ResultFlag)
         {
@@ -62,13 +62,13 @@ public class PlayDataManagerSCR : MonoBehaviour {
             if (m_HeroSCR.m_Life == 0)
             {
                 m_InitFlag = true;
-                SetPlayDate();
+                SetPlayData();
             }
         }
     }
 
     /// <summary>
-    /// Result-screen side: reads back the values written by SetPlayDate.
+    /// Result-screen side: reads back the values written by SetPlayData.
     /// </summary>
     void GetPlayData()
     {
@@ -93,7 +93,7 @@ public class PlayDataManagerSCR : MonoBehaviour {
     /// <summary>
     /// Game-over side: takes this run's stats and writes them for the result scene.
     /// </summary>
-    void SetPlayDate()
+    void SetPlayData()
     {
         m_Score = m_ScoreSCR.GetScore();
         m_ScoreHigh = PlayerPrefs.GetInt("HighScore");

@@ -65,7 +65,7 @@ public class BattleManagerSCR : MonoBehaviour {
 		// hero 0 forces enemy 1.
 		if(m_ComboManagerSCR.m_FeverFlag)
 		{
-			m_JudgeID = 0;
+			m_JudgeID = (int)Judge.HeroWin;
 
 			switch (m_HeroSCR.m_AttackID) 
 			{
@@ -132,14 +132,14 @@ public class BattleManagerSCR : MonoBehaviour {
 
 		switch (m_JudgeID) 
 		{
-			case 0:
+			case (int)Judge.HeroWin:
 				m_ComboManagerSCR.SetCombo(1);
 				break;
-			case 1:
+			case (int)Judge.EnemyWin:
 				SoundManager.PlaySFX("SE_04");
 				m_ComboManagerSCR.SetCombo(0);
 				break;
-			case 2:
+			case (int)Judge.Draw:
 				SoundManager.PlaySFX("SE_01");
 				m_ComboManagerSCR.SetCombo(0);
 				break;

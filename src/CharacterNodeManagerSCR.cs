@@ -33,8 +33,7 @@ public class CharacterNodeManagerSCR : MonoBehaviour {
 		}
 
 		m_CharacterWindowObj[m_MyCharacter].SetActive(true);
-		Animator _Animator = m_CharacterWindowObj[m_MyCharacter].GetComponent<Animator>();
-		_Animator.SetInteger("State", 3);
+		m_CharacterWindowObj[m_MyCharacter].GetComponent<Animator>().SetInteger("State", 3);
 	}
 	
 	void Start () 
@@ -70,7 +69,6 @@ public class CharacterNodeManagerSCR : MonoBehaviour {
 		PlayerPrefs.SetString("Character", m_AllNodeState);
 
 		m_CharacterWindowObj[m_MyCharacter].SetActive(true);
-		Animator _Animator = m_CharacterWindowObj[m_MyCharacter].GetComponent<Animator>();
-		_Animator.SetInteger("State", 3);
+		m_CharacterWindowObj[m_MyCharacter].GetComponent<Animator>().SetInteger("State", 3);
 	}
 }

@@ -9,7 +9,7 @@ public class SandGlassSCR : MonoBehaviour {
 		// Upward launch speed is between 2 and 3; the object removes itself after 3 seconds.
 		m_Rigidbody.AddForce(Vector3.up * (2.0f + Random.value), ForceMode.VelocityChange);
 		
-		transform.Rotate(0, (int)Random.Range(0, 360), 0);
+		transform.Rotate(0, Random.Range(0, 360), 0);
 		
 		Destroy(this.gameObject, 3.0f);
 	}
